@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class bGUITextureExample : MonoBehaviour
+{
+    public bTouchButtonGUITextureExample[] ExampleScripts;
+    public bTouchButtonGUITexture[] Scripts;
+
+    private bool p;
+    private string text = "State Mode: Off";
+
+    private void OnGUI()
+    {
+        if (GUI.Button(new Rect(10, 10, 70, 30), "Menu"))
+        {
+            Application.LoadLevel("Menu");
+        }
+
+        if (GUI.Button(new Rect(10, 50, 150, 30), this.text))
+        {
+            this.p = !this.p;
+            this.UpdateScripts(this.p);
+            if (this.p)
+            {
+                this.text = "State Mode: On";
+            }
+            else
+            {
+                this.text = "State Mode: Off";
+            }
+        }
+    }
+
+    /// <summary>
+    /// Pairs ExampleScripts[i] with Scripts[i]. Scripts must be at least as long as ExampleScripts.
+    /// </summary>
+    private void UpdateScripts(bool q)
+    {
+        for (int i = 0; i < this.ExampleScripts.Length; i++)
+        {
+            this.ExampleScripts[i].StateMode = q;
+            this.Scripts[i].PressedColorOnlyInState = q;
+        }
+    }
+}
