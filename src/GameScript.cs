@@ -362,11 +362,11 @@ public class GameScript : MonoBehaviour {
 		Label_KilledMon.text = "" +KilledMon;
 		
 		// These two fields add up across all runs. The two below keep the best single run.
-		Singleton<DataManager>.Instance.gameData.UserData_MaxKilledMonster += KilledMon;
+		Singleton<DataManager>.Instance.gameData.UserData_KilledMonster += KilledMon;
 		Singleton<DataManager>.Instance.gameData.UserData_SurvivalTime += (int)Time_stream;
 		
-		if(Singleton<DataManager>.Instance.gameData.UserData_KilledMonster < KilledMon){
-			Singleton<DataManager>.Instance.gameData.UserData_KilledMonster = KilledMon;
+		if(Singleton<DataManager>.Instance.gameData.UserData_MaxKilledMonster < KilledMon){
+			Singleton<DataManager>.Instance.gameData.UserData_MaxKilledMonster = KilledMon;
 		}
 		
 		if(Singleton<DataManager>.Instance.gameData.UserData_MaxSurvivalTime < (int)Time_stream){

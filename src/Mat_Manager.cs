@@ -32,8 +32,8 @@ public class Mat_Manager : MonoBehaviour {
 		MAT1HAVE = Singleton<DataManager>.Instance.gameData.playerMaterialHave;
 		MAT2HAVE = Singleton<DataManager>.Instance.gameData.playerItemHave;
 		
-		// This table starts empty on every load. It is not read from the save data.
-		FOODHAVE = new int[100];
+		// The items (99 potion, 98 food, 97 water) are counted with the materials.
+		FOODHAVE = Singleton<DataManager>.Instance.gameData.playerMaterialHave;
 		
 	}
 	

@@ -30,6 +30,8 @@ public class bTouchButtonGUITexture : MonoBehaviour {
 	void Update () {
 		if(ButtonColor)
 			AnimationColor();
+		if(SimulateTouch)
+			InputMouse();
 		InputTouch();
 	}
 	
