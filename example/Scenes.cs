@@ -253,7 +253,7 @@ public static class Scenes {
 		GameObject item = Make("Ob_Item", null, 0, 0, -3);
 		Box(item, 0, 1, 0, 1, 2, 1, true);
 		item.AddComponent<Ob_Item>().ItemIndex = 3;
-		GameObject ammo = Make("Ob_Item_2", null, -3, 0, 0);
+		GameObject ammo = Make("Ob_Item_2", null, -3, 0, -3);
 		Box(ammo, 0, 1, 0, 1, 2, 1, true);
 		ammo.AddComponent<Ob_Item_2>();
 
