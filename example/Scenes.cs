@@ -106,12 +106,13 @@ public static class Scenes {
 		return go.AddComponent<Camera>();
 	}
 
-	static void Managers() {
+	static GameObject Managers() {
 		GameObject managers = Make("Managers");
 		managers.AddComponent<AudioSource>();
 		managers.AddComponent<DataBaseScript>();
 		managers.AddComponent<CraftManager>();
 		managers.AddComponent<EffectManager>().Clips = Clips("ok", "done", "refused", "item");
+		return managers;
 	}
 
 	static void Lobby() {
@@ -146,8 +147,7 @@ public static class Scenes {
 	}
 
 	static void Game() {
-		Managers();
-		GameObject managers = Engine.objects.Last();
+		GameObject managers = Managers();
 		managers.AddComponent<Mat_Manager>();
 		Ef_Manager ef = managers.AddComponent<Ef_Manager>();
 		ef.SFX_ETC = Clips("jump", "potion", "food", "water", "etc4", "etc5", "ammo", "weapon change");

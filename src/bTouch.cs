@@ -89,8 +89,8 @@ public static class bTouch {
 	public static bool GetTouchUpState(string key) { return Get(key).UpStateFrame == Time.frameCount; }
 	public static bool GetTouchUpState2(string key) { return Get(key).UpState2Frame == Time.frameCount; }
 	public static bool GetDoubleTouch(string key) { return Get(key).DoubleFrame == Time.frameCount; }
-	public static float GetHoldTime(string key) { return Time.time - Get(key).HoldStart; }
-	public static float GetHoldTimeState(string key) { return Time.time - Get(key).HoldStartState; }
+	public static float GetHoldTime(string key) { KeyState k = Get(key); return k.TouchFrame < 0 ? 0 : Time.time - k.HoldStart; }
+	public static float GetHoldTimeState(string key) { KeyState k = Get(key); return k.StateFrame < 0 ? 0 : Time.time - k.HoldStartState; }
 
 	/// <summary>
 	/// 1 while the positive key is held, -1 while the negative one is, 0 with neither or both.

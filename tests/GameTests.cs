@@ -7,8 +7,6 @@ public class GameTests : HostTest {
 	static GameScript G => GameScript.instance;
 	static FPTController.WeaponDataClass Gun => P.PlayerWeaponData[P.WeaponInt];
 	static Monster_Script Monster => Get<Monster_Script>("Monster");
-	static string Label(string name) => Get<UILabel>(name).text;
-	static bool Shown(string name) => Find(name).activeInHierarchy;
 	static bool Exists(string name) => Engine.objects.Any(o => o.name == name);
 	// The left stick held at an offset for n frames, then released.
 	static string Walk(int dx, int dy, int n) => "touch 0 Began 200 150\nframes 1\n" + Hold($"touch 0 Moved {200 + dx} {150 + dy}", n) + "touch 0 Ended 0 0\nframes 1\n";

@@ -39,6 +39,8 @@ public abstract class HostTest : IDisposable {
 
 	protected static GameObject Find(string name) => Engine.objects.First(o => o.name == name);
 	protected static T Get<T>(string name) where T : class => Find(name).GetComponent<T>();
+	protected static string Label(string name) => Get<UILabel>(name).text;
+	protected static bool Shown(string name) => Find(name).activeInHierarchy;
 	protected static GameData Data => DataManager.Instance.gameData;
 
 	public void Dispose() {

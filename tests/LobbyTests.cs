@@ -3,8 +3,6 @@ using Xunit;
 
 public class LobbyTests : HostTest {
 	const string Lobby = "9_Loading_tolobby";
-	static string Label(string name) => Get<UILabel>(name).text;
-	static bool Shown(string name) => Find(name).activeInHierarchy;
 
 	[Fact]
 	public void WeaponScreenBrowsesWithStatsAndRecipes() {

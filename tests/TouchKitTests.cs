@@ -114,5 +114,6 @@ public class TouchKitTests : HostTest {
 		Assert.Equal(0f, bTouch.GetAxis("axis"));
 		Assert.Equal(0f, bTouch.GetAxisState("axis"));
 		Assert.False(bTouch.GetTouch("never"));
+		Assert.Equal(0f, bTouch.GetHoldTime("never"));
 	}
 }
