@@ -7,13 +7,36 @@ using UnityEngine;
 /// </summary>
 public static class bTouch {
 
-	class KeyState {
-		public int TouchFrame = -1;
-		public int TouchDownFrame = -1;
+	/// <summary>
+	/// A run of frames in which a key is set; it starts when the key was not set in the frame before.
+	/// </summary>
+	class Run {
+		public int Frame = -1;
+		public int DownFrame = -1;
 		public float HoldStart;
-		public int StateFrame = -1;
-		public int StateDownFrame = -1;
-		public float HoldStartState;
+
+		/// <summary>
+		/// Marks this frame; true when it starts a run.
+		/// </summary>
+		public bool Set() {
+			if (Frame == Time.frameCount)
+				return false;
+			bool down = Frame != Time.frameCount - 1;
+			if (down) {
+				DownFrame = Time.frameCount;
+				HoldStart = Time.time;
+			}
+			Frame = Time.frameCount;
+			return down;
+		}
+
+		public bool Now { get { return Frame == Time.frameCount; } }
+		public float HoldTime { get { return Frame < 0 ? 0 : Time.time - HoldStart; } }
+	}
+
+	class KeyState {
+		public Run Touch = new Run();
+		public Run State = new Run();
 		public int UpFrame = -1;
 		public int UpStateFrame = -1;
 		public int UpState2Frame = -1;
@@ -36,32 +59,17 @@ public static class bTouch {
 		return state;
 	}
 
-	/// <summary>
-	/// A run starts when the key was not set in the frame before.
-	/// </summary>
 	public static void SetTouch(string key) {
 		KeyState k = Get(key);
-		if (k.TouchFrame == Time.frameCount)
-			return;
-		if (k.TouchFrame != Time.frameCount - 1) {
-			k.TouchDownFrame = Time.frameCount;
-			k.HoldStart = Time.time;
+		if (k.Touch.Set()) {
 			if (k.LastDown >= 0 && Time.time - k.LastDown <= DoubleTouchTime)
 				k.DoubleFrame = Time.frameCount;
 			k.LastDown = Time.time;
 		}
-		k.TouchFrame = Time.frameCount;
 	}
 
 	public static void SetTouchState(string key) {
-		KeyState k = Get(key);
-		if (k.StateFrame == Time.frameCount)
-			return;
-		if (k.StateFrame != Time.frameCount - 1) {
-			k.StateDownFrame = Time.frameCount;
-			k.HoldStartState = Time.time;
-		}
-		k.StateFrame = Time.frameCount;
+		Get(key).State.Set();
 	}
 
 	public static void SetTouchUp(string key) {
@@ -82,30 +90,33 @@ public static class bTouch {
 		Axes[axis] = new string[] { keyNegative, keyPositive };
 	}
 
-	public static bool GetTouchDown(string key) { return Get(key).TouchDownFrame == Time.frameCount; }
-	public static bool GetTouch(string key) { return Get(key).TouchFrame == Time.frameCount; }
+	public static bool GetTouchDown(string key) { return Get(key).Touch.DownFrame == Time.frameCount; }
+	public static bool GetTouch(string key) { return Get(key).Touch.Now; }
 	public static bool GetTouchUp(string key) { return Get(key).UpFrame == Time.frameCount; }
-	public static bool GetTouchState(string key) { return Get(key).StateFrame == Time.frameCount; }
+	public static bool GetTouchState(string key) { return Get(key).State.Now; }
 	public static bool GetTouchUpState(string key) { return Get(key).UpStateFrame == Time.frameCount; }
 	public static bool GetTouchUpState2(string key) { return Get(key).UpState2Frame == Time.frameCount; }
 	public static bool GetDoubleTouch(string key) { return Get(key).DoubleFrame == Time.frameCount; }
-	public static float GetHoldTime(string key) { KeyState k = Get(key); return k.TouchFrame < 0 ? 0 : Time.time - k.HoldStart; }
-	public static float GetHoldTimeState(string key) { KeyState k = Get(key); return k.StateFrame < 0 ? 0 : Time.time - k.HoldStartState; }
+	public static float GetHoldTime(string key) { return Get(key).Touch.HoldTime; }
+	public static float GetHoldTimeState(string key) { return Get(key).State.HoldTime; }
 
 	/// <summary>
 	/// 1 while the positive key is held, -1 while the negative one is, 0 with neither or both.
 	/// </summary>
 	public static float GetAxis(string axis) {
-		string[] keys;
-		if (!Axes.TryGetValue(axis, out keys))
-			return 0;
-		return (GetTouch(keys[1]) ? 1 : 0) - (GetTouch(keys[0]) ? 1 : 0);
+		return Axis(axis, false);
 	}
 
 	public static float GetAxisState(string axis) {
+		return Axis(axis, true);
+	}
+
+	static float Axis(string axis, bool state) {
 		string[] keys;
 		if (!Axes.TryGetValue(axis, out keys))
 			return 0;
-		return (GetTouchState(keys[1]) ? 1 : 0) - (GetTouchState(keys[0]) ? 1 : 0);
+		Run negative = state ? Get(keys[0]).State : Get(keys[0]).Touch;
+		Run positive = state ? Get(keys[1]).State : Get(keys[1]).Touch;
+		return (positive.Now ? 1 : 0) - (negative.Now ? 1 : 0);
 	}
 }
