@@ -50,6 +50,7 @@ public static class Scenes {
 		bTouchButtonGUITexture button = go.AddComponent<bTouchButtonGUITexture>();
 		button.Key = key;
 		button.ButtonColor = true;
+		button.SimulateTouch = true;
 		return button;
 	}
 

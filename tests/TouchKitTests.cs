@@ -54,9 +54,7 @@ public class TouchKitTests : HostTest {
 
 	[Fact]
 	public void PressedButtonFadesAndComesBackAndTheMouseWorksWithSimulateTouch() {
-		Start("ExampleGUITexture");
-		Get<bTouchButtonGUITexture>("Touch").SimulateTouch = true;
-		Run("mouse down 240 240\nframes 1\n" + Hold("mouse hold 240 240", 20));
+		Start("ExampleGUITexture", "mouse down 240 240\nframes 1\n" + Hold("mouse hold 240 240", 20));
 		GUITexture texture = Get<GUITexture>("Touch");
 		Assert.True(texture.color == new Color(0.5f, 0.5f, 0.5f, 0.25f));
 		Assert.StartsWith("Touching", Text("TouchText"));
