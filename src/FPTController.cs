@@ -385,8 +385,8 @@ public class FPTController : MonoBehaviour
         GetComponent<CharacterController>().enabled = true;
         CarOb.GetComponent<jCar>().ActiveBool = false;
         gameObject.transform.parent = null;
-        GameScript.instance.Camera_Player[0].gameObject.transform.rotation = new Quaternion(0, 0, 0, 0);
-        gameObject.transform.rotation = new Quaternion(0, 0, 0, 0);
+        GameScript.instance.Camera_Player[0].gameObject.transform.rotation = Quaternion.identity;
+        gameObject.transform.rotation = Quaternion.identity;
         PlayerState = 0;
 
     }
