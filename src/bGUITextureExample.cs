@@ -5,7 +5,7 @@ public class bGUITextureExample : MonoBehaviour
     public bTouchButtonGUITextureExample[] ExampleScripts;
     public bTouchButtonGUITexture[] Scripts;
 
-    private bool p;
+    private bool stateMode;
     private string text = "State Mode: Off";
 
     private void OnGUI()
@@ -17,9 +17,9 @@ public class bGUITextureExample : MonoBehaviour
 
         if (GUI.Button(new Rect(10, 50, 150, 30), this.text))
         {
-            this.p = !this.p;
-            this.UpdateScripts(this.p);
-            if (this.p)
+            this.stateMode = !this.stateMode;
+            this.UpdateScripts(this.stateMode);
+            if (this.stateMode)
             {
                 this.text = "State Mode: On";
             }
@@ -33,12 +33,12 @@ public class bGUITextureExample : MonoBehaviour
     /// <summary>
     /// Pairs ExampleScripts[i] with Scripts[i]. Scripts must be at least as long as ExampleScripts.
     /// </summary>
-    private void UpdateScripts(bool q)
+    private void UpdateScripts(bool stateMode)
     {
         for (int i = 0; i < this.ExampleScripts.Length; i++)
         {
-            this.ExampleScripts[i].StateMode = q;
-            this.Scripts[i].PressedColorOnlyInState = q;
+            this.ExampleScripts[i].StateMode = stateMode;
+            this.Scripts[i].PressedColorOnlyInState = stateMode;
         }
     }
 }
