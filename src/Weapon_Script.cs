@@ -92,8 +92,7 @@ public class Weapon_Script : MonoBehaviour {
                     // If the weapon is already in slot 2, the two slots swap so one weapon never
                     // fills both. E.g. slots 1/2 = 3/5, assigning 5 to slot 1 gives 5/3.
                     if(Inven_Instance[2] == NowWeaponInt) {
-                        int temp = Inven_Instance[1];
-                        DataManager.Instance.gameData.playerWeaponInven[2] = temp;
+                        DataManager.Instance.gameData.playerWeaponInven[2] = Inven_Instance[1];
                         DataManager.Instance.gameData.playerWeaponInven[1] = NowWeaponInt;
                     } else {
                         DataManager.Instance.gameData.playerWeaponInven[1] = NowWeaponInt;
@@ -109,8 +108,7 @@ public class Weapon_Script : MonoBehaviour {
             case 2:
                 if(DataManager.Instance.gameData.playerWeaponHave[NowWeaponInt] && NowWeaponInt != 0) {
                     if(Inven_Instance[1] == NowWeaponInt) {
-                        int temp = Inven_Instance[2];
-                        DataManager.Instance.gameData.playerWeaponInven[1] = temp;
+                        DataManager.Instance.gameData.playerWeaponInven[1] = Inven_Instance[2];
                         DataManager.Instance.gameData.playerWeaponInven[2] = NowWeaponInt;
                     } else {
                         DataManager.Instance.gameData.playerWeaponInven[2] = NowWeaponInt;
@@ -177,15 +175,15 @@ public class Weapon_Script : MonoBehaviour {
     }
 
     void SetAbility() {
-        int temlv = DataManager.Instance.gameData.playerWeaponLv[NowWeaponInt];
-        // temp[0], temp[1] and temp[2] fill damage, fire rate and ammo. Damage and ammo are shown
-        // truncated to whole numbers.
-        float[] temp = DataBaseScript.instance.DataGetWeapon(NowWeaponInt, temlv);
+        int nowLv = DataManager.Instance.gameData.playerWeaponLv[NowWeaponInt];
+        // weaponData[0], weaponData[1] and weaponData[2] fill damage, fire rate and ammo. Damage
+        // and ammo are shown truncated to whole numbers.
+        float[] weaponData = DataBaseScript.instance.DataGetWeapon(NowWeaponInt, nowLv);
 
-        LABEL_LV.text = "LV. "+temlv;
-        LABEL_DAM.text = "" + (int)temp[0];
-        LABEL_FR.text = "" + temp[1];
-        LABEL_AM.text = "" + (int)temp[2];
+        LABEL_LV.text = "LV. "+nowLv;
+        LABEL_DAM.text = "" + (int)weaponData[0];
+        LABEL_FR.text = "" + weaponData[1];
+        LABEL_AM.text = "" + (int)weaponData[2];
     }
 
     void CheckBtnRL() {
