@@ -128,14 +128,14 @@ public class Garage_Script : MonoBehaviour {
 	
 	void tocraft(){
 		
-		int a = Singleton<DataManager>.Instance.gameData.playerMaterialHave[needmat[0]];
-		int b = Singleton<DataManager>.Instance.gameData.playerMaterialHave[needmat[1]];
-		int c = Singleton<DataManager>.Instance.gameData.playerMaterialHave[needmat[2]];
+		int nowmat1_num = Singleton<DataManager>.Instance.gameData.playerMaterialHave[needmat[0]];
+		int nowmat2_num = Singleton<DataManager>.Instance.gameData.playerMaterialHave[needmat[1]];
+		int nowmat3_num = Singleton<DataManager>.Instance.gameData.playerMaterialHave[needmat[2]];
 	
 		
 		// All three counts are checked before anything is taken, so a failed craft never spends
 		// materials.
-		if(a >= needmatnum[0] && b >= needmatnum[1] && c >= needmatnum[2]){//필요한 재료를 가지고 있으면
+		if(nowmat1_num >= needmatnum[0] && nowmat2_num >= needmatnum[1] && nowmat3_num >= needmatnum[2]){//필요한 재료를 가지고 있으면
 			
 			Singleton<DataManager>.Instance.gameData.playerMaterialHave[needmat[0]] -= needmatnum[0];
 			Singleton<DataManager>.Instance.gameData.playerMaterialHave[needmat[1]] -= needmatnum[1];
