@@ -83,10 +83,10 @@ public class GameScript : MonoBehaviour {
 		float num =	PlayerPrefs.GetFloat("Sensi");
 		
 		// Maps the slider range 0..1 onto 10..30. For example, 0.5 gives 20 on both axes.
-		float a = num * 20 + 10;
+		float sensitivity = num * 20 + 10;
 		
-		ControllerS.Sensitivity.x = a;
-		ControllerS.Sensitivity.y = a;
+		ControllerS.Sensitivity.x = sensitivity;
+		ControllerS.Sensitivity.y = sensitivity;
 		
 		BarSensi.value = num;
 		Debug.Log("Sensitiy = " + BarSensi.value);
@@ -183,7 +183,7 @@ public class GameScript : MonoBehaviour {
 	
 	//체력 바 표시
 	void SetBar(){
-		Bar_HP.value = (float)HP / (float)MAX_HP;
+		Bar_HP.value = (float)HP / MAX_HP;
 		Bar_FP.value = FP / MAX_FP;
 		Bar_WP.value = WP / MAX_WP;
 		
@@ -325,15 +325,15 @@ public class GameScript : MonoBehaviour {
 		
 		// Truncated to whole seconds. For example, 99.9 counts as 99 and misses the 100
 		// achievement.
-		int a = (int)Time_stream;
+		int survivalTime = (int)Time_stream;
 		
-		Prime31.PlayGameServices.submitScore("LEADERBOARD_SURVIVAL_TIME_ID", a, string.Empty);//생존시간
+		Prime31.PlayGameServices.submitScore("LEADERBOARD_SURVIVAL_TIME_ID", survivalTime, string.Empty);//생존시간
 		
 		// Only one tier unlocks per run. A run of 1000 seconds or more unlocks only the 1000
 		// achievement, not the 100 one.
-		if(a >= 100 && a < 1000){
+		if(survivalTime >= 100 && survivalTime < 1000){
 			Prime31.PlayGameServices.unlockAchievement("ACHIEVEMENT_SURVIVE_100_ID", true);
-		}else if(a >= 1000){
+		}else if(survivalTime >= 1000){
 			Prime31.PlayGameServices.unlockAchievement("ACHIEVEMENT_SURVIVE_1000_ID", true);
 		}
 		
